@@ -1,0 +1,30 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class BlueprintDAO : GenericDAO {
+
+	public BlueprintDAO (EconomyBO economyData) : base(economyData) {
+
+	}
+
+	/// <summary>
+	/// Finds the unlock time of the car's unlocked slot among the car's slot rows. Find returns
+	/// null when nothing matches, and reading unlock_time then throws.
+	/// </summary>
+	public int GetUnlockTime(CarInfo carInfo) {
+		int currentValue = CarUtil.GetCarId(carInfo);
+
+		Slots slotToUnlock = ExtractSlot(carInfo.carProgress.unlockedSlots);
+
+		return Singleton<EconomyManager>.instance.carDAO.GetCarInfoBOSlot(currentValue).Find(x => Convert.ToInt32(x.slot) == slotToUnlock.index).unlock_time;
+	}
+
+	private Slots ExtractSlot(string firsSlot) {
+		// The slot string must be a RigSlotIndex name containing an underscore, or parsing throws.
+		int slotIndex = (int)(Enum.Parse(typeof(RigSlotIndex), firsSlot));
+		string slotName = firsSlot.Split('_')[0];
+		int slotPositionFirst = Convert.ToInt32(firsSlot.Split('_')[1]);
+		return new Slots(slotName, slotIndex, slotPositionFirst);
+	}	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BulleyesDAO : GenericDAO {
+
+	public BulleyesDAO (EconomyBO economyData) : base(economyData) {}
+}

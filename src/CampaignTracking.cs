@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CampaignTracking : MonoBehaviour
+{
+    private void campaignTrackingRequestCallbackInternal(string message)
+    {
+		// Set up a message object for the message data from the native component.
+		CampaignTrackinggMessage m = new CampaignTrackinggMessage();
+		// Fields that are missing from the JSON stay null.
+		JsonUtility.FromJsonOverwrite(message, m);
+
+		// Attribution is sent only when the source is not empty.
+		if (m.source != null && m.source.Length > 0)
+		{
+
+			Singleton<ManagerAnalitycs>.instance.Atributtion (m.source);
+
+		}
+
+    }
+}
