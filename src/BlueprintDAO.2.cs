@@ -1,12 +1,7 @@
 using UnityEngine;
 using System;
 
-[System.Serializable]
-public class BlueprintDAO : GenericDAO {
-
-	public BlueprintDAO (EconomyBO economyData) : base(economyData) {
-
-	}
+public partial class BlueprintDAO : GenericDAO {
 
 	/// <summary>
 	/// Finds the unlock time of the car's unlocked slot among the car's slot rows. Find returns
@@ -17,7 +12,7 @@ public class BlueprintDAO : GenericDAO {
 
 		Slots slotToUnlock = ExtractSlot(carInfo.carProgress.unlockedSlots);
 
-		return Singleton<EconomyManager>.instance.carDAO.GetCarInfoBOSlot(currentValue).Find(x => Convert.ToInt32(x.slot) == slotToUnlock.index).unlock_time;
+		return Singleton<EconomyManager>.instance.carDAO.GetCarInfoBOSlot(currentValue).Find(x => (int)Enum.Parse(typeof(RigSlotIndex), x.slot) == slotToUnlock.index).unlock_time;
 	}
 
 	private Slots ExtractSlot(string firsSlot) {

@@ -6,7 +6,7 @@ using System;
 /// Blueprint spawn tables. The constructor needs at least one city_blueprints_parameters row.
 /// </summary>
 [System.Serializable]
-public class BlueprintDAO : GenericDAO
+public partial class BlueprintDAO : GenericDAO
 {
 
     [SerializeField] private BluePrintSpanweBO[] blueprintBO;

@@ -3,19 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-[System.Serializable]
-public class CarDAO : GenericDAO {
+public partial class CarDAO : GenericDAO {
 
 	[SerializeField]
 	private CarPriceBO[] dataPriceBO;
 	[SerializeField]
 	private MinigameScoreNeededBO[] dataMinigamesBO;
-
-	public CarDAO (EconomyBO economyData) : base(economyData) {
-		this.dataPriceBO = economyData.car_prices;
-
-		dataMinigamesBO = economyData.minigame_score_needed;
-	}
 
 	public List<CarInfoBO> GetCarInfoBOSlot() {
 		CarInfoBO[] data = Resources.LoadAll<DataCarInfoBO>(Singleton<GlobalParameters>.instance.DATA_PATH_ECONOMY)[0].cars;
@@ -28,7 +21,7 @@ public class CarDAO : GenericDAO {
 		return (from x in data where x.car_id != 0 where FormatList(x.slot) == position select x).ToList();
 	}
 	
-	private int FormatList(string chars) {
+	internal static int FormatList(string chars) {
 		int slotIndex = (int)(Enum.Parse(typeof(RigSlotIndex), chars));
 		
 		string slotPositionString = chars.Split('_')[1];

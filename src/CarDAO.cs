@@ -6,7 +6,7 @@ using System;
 /// Car price, trunk and upgrade tables. The constructor needs insignias_sc[0].
 /// </summary>
 [System.Serializable]
-public class CarDAO : GenericDAO
+public partial class CarDAO : GenericDAO
 {
     [SerializeField] private CarPricesBO[] carPricesBO;
     [SerializeField] private TrunkBO[] trunkBO;
@@ -22,6 +22,9 @@ public class CarDAO : GenericDAO
         trunkStartTimerBO = economyData.maletero_start_timer;
         upgradesBO = economyData.upgrades;
         insigniasFactorBO = economyData.insignias_sc[0];
+        this.dataPriceBO = economyData.car_prices;
+
+        dataMinigamesBO = economyData.minigame_score_needed;
     }
 
     /// <summary>

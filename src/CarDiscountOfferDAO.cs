@@ -13,8 +13,7 @@ public class CarDiscountOfferDAO : GenericDAO {
 	public List<CarDiscountOffer> GetCarOffers() {
 		List<CarDiscountOffer> newCarOffers = new List<CarDiscountOffer>();
 
-		// Starts at 1, so the first row never produces an offer.
-		for (int i = 1, count = dataBO.Length; i < count; i++) {
+		for (int i = 0, count = dataBO.Length; i < count; i++) {
 			CarOfferDiscountBO carOfferBo = dataBO[i];
 			// Each positive offer value becomes its own offer, so one car can get up to four.
 			// Blueprint offers use the car id cast to a currency type.

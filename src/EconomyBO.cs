@@ -63,4 +63,5 @@ public class EconomyBO
     public AdsBO[] ads;
     public AdsPlayerBO[] ads_player;
     public AdsPlayerPurchaserB0[] ads_player_purchaser;
+    public MinigameScoreNeededBO[] minigame_score_needed;
 }

@@ -46,6 +46,8 @@ public class EconomyManager : Singleton<EconomyManager> {
 	public AdsDAO adsDAO;
 	[HideInInspector]
 	public DailyRewardDAO dailyRewardDAO;
+	[HideInInspector]
+	public TimersDAO timersDAO;
 
 	[SerializeField]
 	private string economyJSONString;
@@ -86,6 +88,7 @@ public class EconomyManager : Singleton<EconomyManager> {
 		billingDAO = new BillingDAO(economy);
 		adsDAO = new AdsDAO(economy);
 		dailyRewardDAO = new DailyRewardDAO(economy);
+		timersDAO = new TimersDAO(economy);
 	}
 
 	/// <summary>

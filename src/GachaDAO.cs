@@ -51,7 +51,7 @@ public class GachaDAO : GenericDAO {
 					prizesPosibles.Add(EconomyUtil.GetTicketIlimited(100, 1));
 				break;
 				default:
-					prizesPosibles.Add(EconomyUtil.GetBluePrint((CurrencyType)gachaTiersBO[i].item_id, 100, 1, gachaTiersBO[i].item_id));
+					prizesPosibles.Add(EconomyUtil.GetBluePrint((CurrencyType)gachaTiersBO[i].item_id, 100, gachaTiersBO[i].item_id, 1));
 				break;
 			}
 		}
@@ -126,8 +126,8 @@ public class GachaDAO : GenericDAO {
 					break;
 					default:
 						if (gachaTiersBO[n].tier[i] > 0) {
-							// In this list the blueprint's id is the item id and its amount is 1,
-							// whereas the possible-prize list passes them the other way round.
+							// The blueprint's id is the item id and its amount is 1, as in the
+							// possible-prize list.
 							prizes.Add(EconomyUtil.GetBluePrint((CurrencyType)gachaTiersBO[n].item_id, gachaTiersBO[n].tier[i], gachaTiersBO[n].item_id, 1));
 						}
 					break;

@@ -160,11 +160,9 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
     {
         yield return new WaitForSeconds(0.25f);
 
-        isFirsGameOpened = true;
-        // The flag is set before this check, so the condition is never true and the roulette is
-        // not launched from here.
         if (!isFirsGameOpened && chronoController.data.isAvailable && mainScene == MainScene.MAIN_MENU)
             LaunchRoulette();
+        isFirsGameOpened = true;
     }
 
     public void LaunchRoulette()

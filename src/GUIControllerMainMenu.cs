@@ -1,0 +1,3 @@
+public class GUIControllerMainMenu : Singleton<GUIControllerMainMenu> {
+	public GarageCarsManager garageCarsManager;
+}

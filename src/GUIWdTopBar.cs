@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GUIWdTopBar : Singleton<GUIWdTopBar> {
+	public GUIWdDailyRewardsButton dailyRewardsButton;
+}
