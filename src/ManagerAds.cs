@@ -170,6 +170,7 @@ public class ManagerAds : Singleton<ManagerAds>
     public void LoadVideoReward_GiveCurrency(Price price, DoSomethingOnCloseAds doSomethingOnCloseAds)
     {
         this.doSomethingOnCloseAds = doSomethingOnCloseAds;
+        lastPrice = price;
         if (!mustShow)
         {
             GiveCurrencyAds();
@@ -178,7 +179,6 @@ public class ManagerAds : Singleton<ManagerAds>
 
         if (CanWathcVideoReward())
         {
-            lastPrice = price;
             // Wraps the reward so the view count and the currency grant happen before the caller's
             // callback.
             ShowRewardVideo(ADS_TYPE_CONTROLLER.HEYZAP, new DoSomethingOnCloseAds(GiveCurrencyAds));

@@ -93,8 +93,9 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
         {
             try
             {
-                // FromJsonOverwrite fills the existing object, so when prizeNotClaimed is null
-                // this path relies on the inspector having assigned an instance.
+                // FromJsonOverwrite fills an existing object: the inspector's instance, or a new
+                // one after a load that found no prize.
+                prizeNotClaimed = prizeNotClaimed ?? new Prize();
                 JsonUtility.FromJsonOverwrite(val, prizeNotClaimed);
             }
             catch (InvalidCastException e)
