@@ -8,13 +8,13 @@ using GooglePlayGames.BasicApi.SavedGame;
 
 namespace GooglePlayGames.BasicApi
 {
-    public enum DataSource { ReadCacheOrNetwork, ReadNetworkOnly }
+    public enum DataSource { ReadNetworkOnly }
 }
 
 namespace GooglePlayGames.BasicApi.SavedGame
 {
     public enum SavedGameRequestStatus { Success, InternalError }
-    public enum ConflictResolutionStrategy { UseLongestPlaytime, UseOriginal }
+    public enum ConflictResolutionStrategy { UseOriginal }
 
     public interface ISavedGameMetadata
     {
