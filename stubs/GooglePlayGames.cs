@@ -62,7 +62,6 @@ namespace GooglePlayGames
         public class SavedGame : ISavedGameMetadata
         {
             public string filename;
-            public string description;
             public byte[] data = new byte[0];
             public DateTime LastModifiedTimestamp { get; set; }
             public TimeSpan TotalTimePlayed { get; set; }
@@ -95,7 +94,6 @@ namespace GooglePlayGames
         {
             SavedGame game = (SavedGame)metadata;
             game.data = updatedBinaryData;
-            game.description = updateForMetadata.description;
             game.LastModifiedTimestamp = DateTime.UtcNow;
             games[game.filename] = game;
             callback(SavedGameRequestStatus.Success, game);

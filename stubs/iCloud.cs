@@ -23,7 +23,6 @@ public class ISN_Result
 
 public class iCloudData
 {
-    public string key;
     public byte[] bytesValue;
     public bool IsEmpty { get { return bytesValue == null || bytesValue.Length == 0; } }
 }
@@ -50,7 +49,7 @@ public class iCloudManager
     {
         byte[] data;
         store.TryGetValue(key, out data);
-        if (OnCloudDataReceivedAction != null) OnCloudDataReceivedAction(new iCloudData { key = key, bytesValue = data });
+        if (OnCloudDataReceivedAction != null) OnCloudDataReceivedAction(new iCloudData { bytesValue = data });
     }
 }
 

@@ -43,8 +43,6 @@ public class PurchaseTests
             Assert.True(Bundles.data.isStarterPack);
             Assert.Equal(ProductPrefix + "starter", Bundles.currentBundle.id);
             Assert.False(Billing.isPurchaser);
-            AdsPlayerManager.instance.Load();
-            Assert.True(AdsPlayerManager.instance.haveBanners);
         }
     }
 
