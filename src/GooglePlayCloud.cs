@@ -23,9 +23,11 @@ public class GooglePlayCloud : SaveCloud
 	private byte [] savedDataDelete;
 	private TimeSpan totalPlaytimeDelete;
 
+	#if UNITY_ANDROID
 	private ConflictResolutionStrategy conflictResolutionStrategy = ConflictResolutionStrategy.UseOriginal; 
 
 	private DataSource dataSource = DataSource.ReadNetworkOnly;
+	#endif
 	
 	public GooglePlayCloud()
 	{
@@ -108,6 +110,7 @@ public class GooglePlayCloud : SaveCloud
 			else
 			{
 				Logger.Log(TAG, "WriteData - Couldn't Save game reqStatus: " + reqStatus + ", metadata: " + openedGame);
+				Singleton<CloudManager>.instance.GameCloudSaved(false);
 			}
 
 		});
@@ -122,7 +125,8 @@ public class GooglePlayCloud : SaveCloud
 		
 		SavedGameMetadataUpdate.Builder builder = new SavedGameMetadataUpdate.Builder();
 		builder = builder
-			.WithUpdatedDescription("Saved game at " + System.DateTime.Now);
+			.WithUpdatedDescription("Saved game at " + System.DateTime.Now)
+			.WithUpdatedPlayedTime(totalPlaytime);
 		
 		
 		SavedGameMetadataUpdate updatedMetadata = builder.Build();
@@ -216,6 +220,7 @@ public class GooglePlayCloud : SaveCloud
 		else
 		{
 			Logger.Log(TAG, "DeleteData - Couldn't open : " + game);
+			Singleton<CloudManager>.instance.GameCloudSaved(false);
 		}
 	}
 
@@ -236,6 +241,7 @@ public class GooglePlayCloud : SaveCloud
 			else
 			{
 				Logger.Log(TAG, "WriteData - SaveGameAfterDelete - Couldn't Save game reqStatus: " + reqStatus + ", metadata: " + openedGame);
+				Singleton<CloudManager>.instance.GameCloudSaved(false);
 			}
 			
 		});

@@ -98,7 +98,7 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
                 prizeNotClaimed = prizeNotClaimed ?? new Prize();
                 JsonUtility.FromJsonOverwrite(val, prizeNotClaimed);
             }
-            catch (InvalidCastException e)
+            catch (Exception e)
             {
                 Logger.LogWarning("PrizeNotClaimed Roulette", "Elemento mal parseado en Load: " + e.Message);
                 prizeNotClaimed = null;
@@ -151,7 +151,7 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
             switch (mainScene)
             {
                 case MainScene.MAIN_MENU: StartCoroutine(ShowRouletteCoroutine()); break;
-                default: StopCoroutine(ShowRouletteCoroutine()); break;
+                default: StopAllCoroutines(); break;
             }
         
         }

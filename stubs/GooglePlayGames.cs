@@ -25,10 +25,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public class SavedGameMetadataUpdate
     {
         public string description;
+        public TimeSpan playedTime;
 
         public class Builder
         {
             private string description;
+            private TimeSpan playedTime;
 
             public Builder WithUpdatedDescription(string description)
             {
@@ -36,7 +38,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 return this;
             }
 
-            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { description = description }; }
+            public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
+            {
+                this.playedTime = playedTime;
+                return this;
+            }
+
+            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { description = description, playedTime = playedTime }; }
         }
     }
 
@@ -94,6 +102,7 @@ namespace GooglePlayGames
         {
             SavedGame game = (SavedGame)metadata;
             game.data = updatedBinaryData;
+            game.TotalTimePlayed = updateForMetadata.playedTime;
             game.LastModifiedTimestamp = DateTime.UtcNow;
             games[game.filename] = game;
             callback(SavedGameRequestStatus.Success, game);
