@@ -11,14 +11,14 @@ public class AdsDAO : GenericDAO
 {
     [SerializeField] private AdsBO adsBO;
     [SerializeField] private AdsPlayerBO[] adsPlayerBO;
-    [SerializeField] private AdsPlayerPurchaserB0 adsPlayerPurchaserB0;
+    [SerializeField] private AdsPlayerPurchaserBO adsPlayerPurchaserBO;
 
     public AdsDAO(EconomyBO economyData)
         : base(economyData)
     {
         adsBO = economyData.ads[0];
         adsPlayerBO = economyData.ads_player;
-        adsPlayerPurchaserB0 = economyData.ads_player_purchaser[0];
+        adsPlayerPurchaserBO = economyData.ads_player_purchaser[0];
     }
 
     public int GetTimeFirstIntersticial()
@@ -49,7 +49,7 @@ public class AdsDAO : GenericDAO
     /// </summary>
     public AdsPlayer GetAdsPlayerPurchaser()
     {
-        return new AdsPlayer(adsPlayerPurchaserB0.days_played_without_purchase, adsPlayerPurchaserB0.time_between_interstitial, adsPlayerPurchaserB0.percentage_heyzap, adsPlayerPurchaserB0.percentage_crosspromo);
+        return new AdsPlayer(adsPlayerPurchaserBO.days_played_without_purchase, adsPlayerPurchaserBO.time_between_interstitial, adsPlayerPurchaserBO.percentage_heyzap, adsPlayerPurchaserBO.percentage_crosspromo);
     }
 
     public int GetHCToWatchVideo()

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Same four fields as AdsPlayerPurchaserB0, kept as a separate serializable type.
+/// Same four fields as AdsPlayerPurchaserBO, kept as a separate serializable type.
 /// </summary>
 [Serializable]
 public class AdsPlayerBO

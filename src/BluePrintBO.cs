@@ -1,7 +1,7 @@
 using System;
 
 [Serializable]
-public class BluePrintSpanweBO {
+public class BluePrintSpawnerBO {
 	public int tier;
 }
 

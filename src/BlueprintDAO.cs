@@ -9,7 +9,7 @@ using System;
 public partial class BlueprintDAO : GenericDAO
 {
 
-    [SerializeField] private BluePrintSpanweBO[] blueprintBO;
+    [SerializeField] private BluePrintSpawnerBO[] blueprintBO;
     [SerializeField] private BluePrintTiersBO[] blueprintTiersBO;
     [SerializeField] private BluePrintTimersBO blueprintTimersBO;
 
@@ -33,12 +33,12 @@ public partial class BlueprintDAO : GenericDAO
     }
 
     /// <summary>
-    /// spanweId counts from 1, so spawner 1 reads blueprintBO[0]; 0 or a value past the table
+    /// spawnerId counts from 1, so spawner 1 reads blueprintBO[0]; 0 or a value past the table
     /// throws.
     /// </summary>
-    public CurrencyType GetBluePrintBySpawner(int spanweId)
+    public CurrencyType GetBluePrintBySpawner(int spawnerId)
     {
-        int tier = blueprintBO[spanweId - 1].tier;
+        int tier = blueprintBO[spawnerId - 1].tier;
         List<BluePrintTiersBO> items = new List<BluePrintTiersBO>();
         List<int> chances = new List<int>();
         for (int i = 0, length = blueprintTiersBO.Length; i < length; i++)

@@ -71,6 +71,6 @@ public static class CarUtil {
 	/// The car's rig position number, built from its unlocked slot as CarDAO builds a slot row's.
 	/// </summary>
 	public static int GetCarId(CarInfo carInfo) {
-		return CarDAO.FormatList(carInfo.carProgress.unlockedSlots);
+		return CarDAO.GetRigPosition(carInfo.carProgress.unlockedSlots);
 	}
 }

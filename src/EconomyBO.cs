@@ -18,7 +18,7 @@ public class EconomyBO
     public BulleyesRewardBO[] dianas_sc_reward;
     public BulleyesClusterBO[] diana_clusters;
     public BulleyesTimersBO[] diana_timers;
-    public BluePrintSpanweBO[] city_blueprints_diff;
+    public BluePrintSpawnerBO[] city_blueprints_diff;
     public BluePrintTiersBO[] city_blueprints_tiers;
     public BluePrintTimersBO[] city_blueprints_parameters;
     public MissionsBO[] missions;
@@ -62,6 +62,6 @@ public class EconomyBO
 
     public AdsBO[] ads;
     public AdsPlayerBO[] ads_player;
-    public AdsPlayerPurchaserB0[] ads_player_purchaser;
+    public AdsPlayerPurchaserBO[] ads_player_purchaser;
     public MinigameScoreNeededBO[] minigame_score_needed;
 }

@@ -18,13 +18,13 @@ public partial class CarDAO : GenericDAO {
 	public List<CarInfoBO> GetCarInfoBOSlot(int position) {
 		CarInfoBO[] data = Resources.LoadAll<DataCarInfoBO>(Singleton<GlobalParameters>.instance.DATA_PATH_ECONOMY)[0].cars;
 		// Rows with car id 0 are left out.
-		return (from x in data where x.car_id != 0 where FormatList(x.slot) == position select x).ToList();
+		return (from x in data where x.car_id != 0 where GetRigPosition(x.slot) == position select x).ToList();
 	}
 	
-	internal static int FormatList(string chars) {
-		int slotIndex = (int)(Enum.Parse(typeof(RigSlotIndex), chars));
+	internal static int GetRigPosition(string slot) {
+		int slotIndex = (int)(Enum.Parse(typeof(RigSlotIndex), slot));
 		
-		string slotPositionString = chars.Split('_')[1];
+		string slotPositionString = slot.Split('_')[1];
 		
 		int slotPosition = 0;
 		if (slotPositionString != "0") {

@@ -4,7 +4,7 @@ using System;
 /// Holds the same four fields as AdsPlayerBO under a distinct type.
 /// </summary>
 [Serializable]
-public class AdsPlayerPurchaserB0
+public class AdsPlayerPurchaserBO
 {
 	public int days_played_without_purchase;
 
