@@ -5,15 +5,15 @@ public class CampaignTracking : MonoBehaviour
     private void campaignTrackingRequestCallbackInternal(string message)
     {
 		// Set up a message object for the message data from the native component.
-		CampaignTrackinggMessage m = new CampaignTrackinggMessage();
+		CampaignTrackinggMessage trackingMessage = new CampaignTrackinggMessage();
 		// Fields that are missing from the JSON stay null.
-		JsonUtility.FromJsonOverwrite(message, m);
+		JsonUtility.FromJsonOverwrite(message, trackingMessage);
 
 		// Attribution is sent only when the source is not empty.
-		if (m.source != null && m.source.Length > 0)
+		if (trackingMessage.source != null && trackingMessage.source.Length > 0)
 		{
 
-			Singleton<ManagerAnalitycs>.instance.Atributtion (m.source);
+			Singleton<ManagerAnalitycs>.instance.Atributtion (trackingMessage.source);
 
 		}
 

@@ -37,7 +37,7 @@ public class ChallengeDAO : GenericDAO
             ChallengeDAOPrizes challengePrizes = new ChallengeDAOPrizes();
             // Built here, so the hard currency DAO on EconomyManager must already exist when this
             // constructor runs.
-            challengePrizes.firsTime = BuildThimblerigPrizeById(data1TimeBO[i].challenge_id, true);
+            challengePrizes.firstTime = BuildThimblerigPrizeById(data1TimeBO[i].challenge_id, true);
             thimblerigPrizes.Add(data1TimeBO[i].challenge_id, challengePrizes);
         }
     }
@@ -124,7 +124,7 @@ public class ChallengeDAO : GenericDAO
         // results. Repeat prizes are built fresh each call.
         if (isFirstTimeCompleted)
         {
-            result = challenge.firsTime;
+            result = challenge.firstTime;
         }
         else
         {
@@ -136,46 +136,46 @@ public class ChallengeDAO : GenericDAO
 
     private List<Prize> BuildThimblerigPrizeById(int id, bool isFirstTimeCompleted)
     {
-        ChallengeBO challengeDAO = null;
+        ChallengeBO challengeBO = null;
         if (isFirstTimeCompleted)
         {
-            challengeDAO = Array.Find(data1TimeBO, x => x.challenge_id == id);
+            challengeBO = Array.Find(data1TimeBO, x => x.challenge_id == id);
         }
         else
         {
-            challengeDAO = Array.Find(data2TimeBO, x => x.challenge_id == id);
+            challengeBO = Array.Find(data2TimeBO, x => x.challenge_id == id);
         }
         List<Prize> challengePrizes = new List<Prize>();
         int blueprintId = 1;
         int itemId = 101;
         // Index pairs: slot 0 is blueprint 1, slot 1 is item 101, slot 2 is blueprint 2, and so
         // on. Ids move forward even when an amount is zero.
-        for (int i = 0, length = challengeDAO.rewards.Length; i < length; i++)
+        for (int i = 0, length = challengeBO.rewards.Length; i < length; i++)
         {
             if (i % 2 == 0)
             {
-                if (challengeDAO.rewards[i] > 0)
+                if (challengeBO.rewards[i] > 0)
                 {
-                    challengePrizes.Add(EconomyUtil.GetBluePrint((CurrencyType)blueprintId, challengeDAO.rewards[i], blueprintId, 1, false));
+                    challengePrizes.Add(EconomyUtil.GetBluePrint((CurrencyType)blueprintId, challengeBO.rewards[i], blueprintId, 1, false));
                 }
                 ++blueprintId;
             }
             else
             {
-                if (challengeDAO.rewards[i] > 0)
+                if (challengeBO.rewards[i] > 0)
                 {
-                    challengePrizes.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(itemId), challengeDAO.rewards[i], itemId));
+                    challengePrizes.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(itemId), challengeBO.rewards[i], itemId));
                 }
                 ++itemId;
             }
         }
-        if (challengeDAO.ticket_1 > 0)
+        if (challengeBO.ticket_1 > 0)
         {
-            challengePrizes.Add(EconomyUtil.GetTicket(1, challengeDAO.ticket_1, 1));
+            challengePrizes.Add(EconomyUtil.GetTicket(1, challengeBO.ticket_1, 1));
         }
-        if (challengeDAO.ticket_full > 0)
+        if (challengeBO.ticket_full > 0)
         {
-            challengePrizes.Add(EconomyUtil.GetTicketRefill(challengeDAO.ticket_full, 1));
+            challengePrizes.Add(EconomyUtil.GetTicketRefill(challengeBO.ticket_full, 1));
         }
         return challengePrizes;
     }
@@ -190,6 +190,6 @@ public class ChallengeDAO : GenericDAO
 
     private class ChallengeDAOPrizes
     {
-        public List<Prize> firsTime;
+        public List<Prize> firstTime;
     }
 }

@@ -18,14 +18,12 @@ public class Configure2DButtons : MonoBehaviour {
 		wheelcover.GetComponent<LookAtCarPosition>().Reposition();
 		body.GetComponent<LookAtCarPosition>().Reposition();
 
-		// The variable names do not match the objects they find, but every button gets the same
-		// Reposition call, so the mismatch has no effect.
-		GameObject wdWindScreenButton = GameObject.Find("wdCarBodyButton");
-		GameObject wdwheelcoverBUtton = GameObject.Find("wdWheelCoverButton");
-		GameObject wdBodyButton = GameObject.Find("wdWindScreenButton");
+		GameObject wdBodyButton = GameObject.Find("wdCarBodyButton");
+		GameObject wdWheelCoverButton = GameObject.Find("wdWheelCoverButton");
+		GameObject wdWindScreenButton = GameObject.Find("wdWindScreenButton");
 
-		wdWindScreenButton.GetComponent<FollowTransform>().Reposition(transform);
-		wdwheelcoverBUtton.GetComponent<FollowTransform>().Reposition(transform);
 		wdBodyButton.GetComponent<FollowTransform>().Reposition(transform);
+		wdWheelCoverButton.GetComponent<FollowTransform>().Reposition(transform);
+		wdWindScreenButton.GetComponent<FollowTransform>().Reposition(transform);
 	}
 }

@@ -8,8 +8,8 @@ using System;
 [System.Serializable]
 public class DailyRewardDAO : GenericDAO
 {
-    [SerializeField] private DailyRewardBO[] gachaRewardsBO;
-    [SerializeField] private DailyRewardParamsBO gachaRewardsParamsBO;
+    [SerializeField] private DailyRewardBO[] dailyRewardsBO;
+    [SerializeField] private DailyRewardParamsBO dailyRewardsParamsBO;
 
     /// <summary>
     /// Cached day pools, built on first use by LoadDictionary.
@@ -19,13 +19,13 @@ public class DailyRewardDAO : GenericDAO
     public DailyRewardDAO(EconomyBO economyData)
         : base(economyData)
     {
-        gachaRewardsBO = economyData.daily_rewards;
-        gachaRewardsParamsBO = economyData.daily_rewards_params[0];
+        dailyRewardsBO = economyData.daily_rewards;
+        dailyRewardsParamsBO = economyData.daily_rewards_params[0];
     }
 
     public int GetNumOfDays()
     {
-        return gachaRewardsParamsBO.num_of_days;
+        return dailyRewardsParamsBO.num_of_days;
     }
 
     /// <summary>
@@ -33,12 +33,12 @@ public class DailyRewardDAO : GenericDAO
     /// </summary>
     public int GetPositionCarUnlock()
     {
-        return gachaRewardsParamsBO.position_car_unlock - 1;
+        return dailyRewardsParamsBO.position_car_unlock - 1;
     }
 
     public int GetIdCarToUnlock()
     {
-        return gachaRewardsParamsBO.id_car_unlock;
+        return dailyRewardsParamsBO.id_car_unlock;
     }
 
     public int GetTimeBetweenItems()
@@ -97,44 +97,44 @@ public class DailyRewardDAO : GenericDAO
             return dailyRewardPosiblePrize;
         }
         dailyRewardPosiblePrize = new Dictionary<int, List<Prize>>();
-        for (int i = 0, length = gachaRewardsBO.Length; i < length; i++)
+        for (int i = 0, length = dailyRewardsBO.Length; i < length; i++)
         {
             List<Prize> item = new List<Prize>();
-            DailyRewardBO gachaRewardBO = gachaRewardsBO[i];
+            DailyRewardBO dailyRewardBO = dailyRewardsBO[i];
             // The pool for a day is copied and extended, then stored back, so rows for the same
             // day build up in order.
-            if (dailyRewardPosiblePrize.ContainsKey(gachaRewardBO.day))
+            if (dailyRewardPosiblePrize.ContainsKey(dailyRewardBO.day))
             {
-                item.AddRange(dailyRewardPosiblePrize[gachaRewardBO.day]);
+                item.AddRange(dailyRewardPosiblePrize[dailyRewardBO.day]);
             }
 
-            switch (gachaRewardBO.item_id)
+            switch (dailyRewardBO.item_id)
             {
                 case (int)HardCurrencyRewardsId.TICKET:
                     // For these reward kinds the row's weight is passed; amount and state are not
                     // used.
-                    item.Add(EconomyUtil.GetTicket(1, gachaRewardBO.weight, 1));
+                    item.Add(EconomyUtil.GetTicket(1, dailyRewardBO.weight, 1));
                     break;
                 case (int)HardCurrencyRewardsId.TICKET_REFILL:
-                    item.Add(EconomyUtil.GetTicketRefill(gachaRewardBO.weight, 1));
+                    item.Add(EconomyUtil.GetTicketRefill(dailyRewardBO.weight, 1));
                     break;
                 case (int)HardCurrencyRewardsId.TICKET_ILIMITED:
-                    item.Add(EconomyUtil.GetTicketIlimited(gachaRewardBO.weight, 1));
+                    item.Add(EconomyUtil.GetTicketIlimited(dailyRewardBO.weight, 1));
                     break;
                 default:
                     // Item ids from 100 up are currency items; lower ids are blueprints.
-                    if (gachaRewardBO.item_id >= 100)
+                    if (dailyRewardBO.item_id >= 100)
                     {
-                        item.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(gachaRewardBO.item_id), gachaRewardBO.weight, gachaRewardBO.item_id));
+                        item.Add(EconomyUtil.GetSc(Singleton<EconomyManager>.instance.hardCurrencyDAO.GetQuantity(dailyRewardBO.item_id), dailyRewardBO.weight, dailyRewardBO.item_id));
                     }
                     else
                     {
-                        item.Add(EconomyUtil.GetBluePrint((CurrencyType)gachaRewardBO.item_id, gachaRewardBO.weight, gachaRewardBO.item_id, gachaRewardBO.amount, gachaRewardBO.state == 0 ? false : true));
+                        item.Add(EconomyUtil.GetBluePrint((CurrencyType)dailyRewardBO.item_id, dailyRewardBO.weight, dailyRewardBO.item_id, dailyRewardBO.amount, dailyRewardBO.state == 0 ? false : true));
                     }
                     break;
             }
 
-            dailyRewardPosiblePrize[gachaRewardBO.day] = item;
+            dailyRewardPosiblePrize[dailyRewardBO.day] = item;
         }
 
         return dailyRewardPosiblePrize;

@@ -22,18 +22,18 @@ public class GUIWdCarsGrid : MonoBehaviour {
 		// list.
 		foreach (CarDummyInfo carDummyInfo in GUIControllerMainMenu.instance.garageCarsManager.carListLogic.carList) {
 			GameObject newElement = NGUITools.AddChild(gameObject, wdScrollCarElementPrefab.gameObject);
-			GUIWdScrollCarElement script = newElement.GetComponent<GUIWdScrollCarElement>();
+			GUIWdScrollCarElement scrollCarElement = newElement.GetComponent<GUIWdScrollCarElement>();
 
 			scrollElements.Add(newElement.transform);
-			script.carInfo = carDummyInfo.dummyCarStatus.carInfo;
-			script.Init();
+			scrollCarElement.carInfo = carDummyInfo.dummyCarStatus.carInfo;
+			scrollCarElement.Init();
 		}
 		// Must reposition the grid before centering, or the element positions are not laid out
 		// yet.
 		GetComponent<UIGrid>().Reposition();
 		
-		CarInfo selectedcarinfo = GUIControllerGarage.instance.GetSelectedCarInfo();
-		int numCar = GUIControllerGarage.instance.GetIndexFromCarInfo(selectedcarinfo);
+		CarInfo selectedCarInfo = GUIControllerGarage.instance.GetSelectedCarInfo();
+		int numCar = GUIControllerGarage.instance.GetIndexFromCarInfo(selectedCarInfo);
 		// Relies on the garage index matching the car list order; a mismatch throws or selects the
 		// wrong car.
 		Transform selectedElement = scrollElements[numCar];

@@ -36,7 +36,7 @@ public class ManagerAds : Singleton<ManagerAds>
     /// When set, banners and interstitials are shown whatever the player's ad profile says.
     /// </summary>
     internal static bool debugFlagToShowAds = false;
-    bool flagGodzilla = false;
+    bool bannerTooHighReported = false;
 
     GameObject currentUIRoot
     {
@@ -249,10 +249,10 @@ public class ManagerAds : Singleton<ManagerAds>
             if ((boundsBanner.size.y * 100) / Screen.height > 12.5f)
             {
                 // Only the first oversized banner is reported in each session.
-                if (!flagGodzilla)
+                if (!bannerTooHighReported)
                 {
                     Singleton<ManagerAnalitycs>.instance.BannerTooHigh((boundsBanner.size.y * 100) / Screen.height);
-                    flagGodzilla = true;
+                    bannerTooHighReported = true;
                 }
                 HideAdBanner();
             }

@@ -101,11 +101,11 @@ public class ManagerAdsChronometer : Singleton<ManagerAdsChronometer>, ITimeable
     // Guardar los datos actuales
     private void Save()
     {
-        Singleton<ManagerPlayerPrefs>.instance.SetInt(KEY_PLAYER_PRFS + "_TIMES_SHOWED", timesShowed);
+        Singleton<ManagerPlayerPrefs>.instance.SetInt(KEY_PLAYER_PREFS + "_TIMES_SHOWED", timesShowed);
     }
 
     // Obtener la clave del chronometro
-    string KEY_PLAYER_PRFS
+    string KEY_PLAYER_PREFS
     {
         get
         {
@@ -122,13 +122,13 @@ public class ManagerAdsChronometer : Singleton<ManagerAdsChronometer>, ITimeable
     // Inicializa el chrono para ser usado
     public void Load()
     {       
-        chrono = new ChronometerItemsController(KEY_PLAYER_PRFS, Singleton<AdsPlayerManager>.instance.secondsBetweenAds, Singleton<EconomyManager>.instance.adsDAO.GetTimeFirstIntersticial());
+        chrono = new ChronometerItemsController(KEY_PLAYER_PREFS, Singleton<AdsPlayerManager>.instance.secondsBetweenAds, Singleton<EconomyManager>.instance.adsDAO.GetTimeFirstIntersticial());
         chrono.Load(false);
 
-        chronoTimeBetweenRewardVideo = new ChronometerItemsController(KEY_PLAYER_PRFS + "_TIME_BETWEEN_REWARD", Singleton<EconomyManager>.instance.adsDAO.VideoRewardCoolDown(), 0);
+        chronoTimeBetweenRewardVideo = new ChronometerItemsController(KEY_PLAYER_PREFS + "_TIME_BETWEEN_REWARD", Singleton<EconomyManager>.instance.adsDAO.VideoRewardCoolDown(), 0);
         chronoTimeBetweenRewardVideo.Load(false);
 
-        timesShowed = Singleton<ManagerPlayerPrefs>.instance.GetInt(KEY_PLAYER_PRFS + "_TIMES_SHOWED", 0);
+        timesShowed = Singleton<ManagerPlayerPrefs>.instance.GetInt(KEY_PLAYER_PREFS + "_TIMES_SHOWED", 0);
     }
 
     void OnAdsRewardAvailable()

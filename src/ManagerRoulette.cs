@@ -22,7 +22,7 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
 
     MainScene mainScene;
 
-    bool isFirsGameOpened;
+    bool isFirstGameOpened;
 
     public bool rouletteIsOpen;
 
@@ -86,17 +86,17 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
         chronoController = new ChronometerItemsController(KEY_PLAYER_PREFS, Singleton<EconomyManager>.instance.rouletteDAO.GetTimeBetweenItems(), minutesFirstTime * 60);
         chronoController.Load(false);
 
-        string val = Singleton<ManagerPlayerPrefs>.instance.GetString(KEY_PLAYER_PREFS + "_PRIZE_NOT_CLAIMED", string.Empty);
+        string savedPrize = Singleton<ManagerPlayerPrefs>.instance.GetString(KEY_PLAYER_PREFS + "_PRIZE_NOT_CLAIMED", string.Empty);
         // An empty string or "{}" means no prize was stored, which is what saving a null prize to
         // JSON produces.
-        if (val != string.Empty && val != "{}")
+        if (savedPrize != string.Empty && savedPrize != "{}")
         {
             try
             {
                 // FromJsonOverwrite fills an existing object: the inspector's instance, or a new
                 // one after a load that found no prize.
                 prizeNotClaimed = prizeNotClaimed ?? new Prize();
-                JsonUtility.FromJsonOverwrite(val, prizeNotClaimed);
+                JsonUtility.FromJsonOverwrite(savedPrize, prizeNotClaimed);
             }
             catch (Exception e)
             {
@@ -146,7 +146,7 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
         mainScene = Singleton<ManagerScenes>.instance.GetCurrentMainScene();
 
 
-        if (!isFirsGameOpened)
+        if (!isFirstGameOpened)
         {
             switch (mainScene)
             {
@@ -161,9 +161,9 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
     {
         yield return new WaitForSeconds(0.25f);
 
-        if (!isFirsGameOpened && chronoController.data.isAvailable && mainScene == MainScene.MAIN_MENU)
+        if (!isFirstGameOpened && chronoController.data.isAvailable && mainScene == MainScene.MAIN_MENU)
             LaunchRoulette();
-        isFirsGameOpened = true;
+        isFirstGameOpened = true;
     }
 
     public void LaunchRoulette()

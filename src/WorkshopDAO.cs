@@ -16,12 +16,12 @@ public class WorkshopDAO: GenericDAO {
 	/// index -1.
 	/// </summary>
 	public void Load(ColorInfo colorInfo) {
-		WorkshopBO currentBB = Array.Find(dataBO, x => x.id == colorInfo.id);
+		WorkshopBO currentWorkshopBO = Array.Find(dataBO, x => x.id == colorInfo.id);
 
-		if (currentBB != null) {
-			colorInfo.type = currentBB.type;
-			colorInfo.price = currentBB.price;
-			colorInfo.type_index = currentBB.type_index;
+		if (currentWorkshopBO != null) {
+			colorInfo.type = currentWorkshopBO.type;
+			colorInfo.price = currentWorkshopBO.price;
+			colorInfo.type_index = currentWorkshopBO.type_index;
 		} else {
 			colorInfo.type = string.Empty;
 			colorInfo.price = 0;
