@@ -50,7 +50,7 @@ public class ChallengeDAO : GenericDAO
         ChallengeClusterBO dataCluster = Array.Find(dataClusterBO, x => x.challenge_id == id);
         if (dataCluster != null)
         {
-            return Array.Find(dataClusterBO, x => x.challenge_id == id).cluster;
+            return dataCluster.cluster;
         }
         Logger.LogError("ChallengeDAO", "No existe cluster para el challenginfo: " + id + " en tabla 'pruebas_clusters'");
         return -1;

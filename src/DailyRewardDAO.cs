@@ -129,7 +129,7 @@ public class DailyRewardDAO : GenericDAO
                     }
                     else
                     {
-                        item.Add(EconomyUtil.GetBluePrint((CurrencyType)dailyRewardBO.item_id, dailyRewardBO.weight, dailyRewardBO.item_id, dailyRewardBO.amount, dailyRewardBO.state == 0 ? false : true));
+                        item.Add(EconomyUtil.GetBluePrint((CurrencyType)dailyRewardBO.item_id, dailyRewardBO.weight, dailyRewardBO.item_id, dailyRewardBO.amount, dailyRewardBO.state != 0));
                     }
                     break;
             }

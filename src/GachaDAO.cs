@@ -38,16 +38,16 @@ public class GachaDAO : GenericDAO {
 		prizesPosibles = new List<Prize>();
 
 		for (int i = 0, counti = gachaTiersBO.Length; i < counti; i++) {
-			// Item ids 1000, 1001 and 1002 are ticket prizes; any other id is cast to a currency
+			// The ticket item ids give ticket prizes; any other id is cast to a currency
 			// type and given as a blueprint.
 			switch (gachaTiersBO[i].item_id) {
-				case 1000:
+				case (int)HardCurrencyRewardsId.TICKET:
 					prizesPosibles.Add(EconomyUtil.GetTicket(1, 100, 1));
 				break;
-				case 1001:
+				case (int)HardCurrencyRewardsId.TICKET_REFILL:
 					prizesPosibles.Add(EconomyUtil.GetTicketRefill(100, 1));
 				break;
-				case 1002:
+				case (int)HardCurrencyRewardsId.TICKET_ILIMITED:
 					prizesPosibles.Add(EconomyUtil.GetTicketIlimited(100, 1));
 				break;
 				default:
@@ -107,19 +107,19 @@ public class GachaDAO : GenericDAO {
 
 			for (int n = 0, counti = gachaTiersBO.Length; n < counti; n++) {
 				switch (gachaTiersBO[n].item_id) {
-					case 1000:
+					case (int)HardCurrencyRewardsId.TICKET:
 						// A zero weight leaves the item out of that tier, so a tier with all zeros
 						// gives an empty list.
 						if (gachaTiersBO[n].tier[i] > 0) {
 							prizes.Add(EconomyUtil.GetTicket(1, gachaTiersBO[n].tier[i], 1));
 						}
 					break;
-					case 1001:
+					case (int)HardCurrencyRewardsId.TICKET_REFILL:
 						if (gachaTiersBO[n].tier[i] > 0) {
 							prizes.Add(EconomyUtil.GetTicketRefill(gachaTiersBO[n].tier[i], 1));
 						}
 					break;
-					case 1002:
+					case (int)HardCurrencyRewardsId.TICKET_ILIMITED:
 						if (gachaTiersBO[n].tier[i] > 0) {
 							prizes.Add(EconomyUtil.GetTicketIlimited(gachaTiersBO[n].tier[i], 1));
 						}

@@ -36,8 +36,6 @@ public class GooglePlayCloud : SaveCloud
 	public override void LoadData()
 	{
 		#if UNITY_ANDROID
-		ISavedGameClient savedGame = PlayGamesPlatform.Instance.SavedGame;
-
 		Logger.Log (TAG, "LoadData - Donwloading data from cloud");
 		this.OpenGame (FILE_NAME);
 		#endif
@@ -152,7 +150,6 @@ public class GooglePlayCloud : SaveCloud
 
 	public void LoadDataAfterSave()
 	{
-		ISavedGameClient savedGame = PlayGamesPlatform.Instance.SavedGame;
 		Logger.Log (TAG, "WriteData - Downloading data after save ");
 		OpenAfterSave(FILE_NAME);
 	}

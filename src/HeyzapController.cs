@@ -137,14 +137,12 @@ public class HeyzapController : IAds
 
     public bool IsVideoAvailable()
     {
-        bool response = HZInterstitialAd.IsAvailable();
-        return response;
+        return HZInterstitialAd.IsAvailable();
     }
 
     public bool IsVideoRewardAvailable()
     {
-        bool response = HZIncentivizedAd.IsAvailable();
-        return response;
+        return HZIncentivizedAd.IsAvailable();
     }
 
     private void EventsSubscriptionsForAdVideos()

@@ -177,7 +177,7 @@ public class ManagerRoulette: Singleton<ManagerRoulette>, ITimeable
         }
         else
         {
-            pnRouletteDummy.gameObject.SetActive(true);
+            pnRouletteDummy.SetActive(true);
         }
 
         rouletteIsOpen = true;

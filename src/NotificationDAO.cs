@@ -18,7 +18,7 @@ public class NotificationDAO : GenericDAO {
 
 		// Only an active value of 1 enables the notification.
 		if (currentNotificationBO != null) {
-			notificationElement.enable = currentNotificationBO.active == 1 ? true : false;
+			notificationElement.enable = currentNotificationBO.active == 1;
 		} else {
 			// Ids missing from the JSON are disabled and given priority 100.
 			notificationElement.priority = 100;
