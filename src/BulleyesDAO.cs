@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System;
 
 /// <summary>
-/// Target badge tables. The shown code needs diana_timers[0] and at least three entrypoint rows.
+/// Target badge tables. The constructor needs diana_timers[0] and at least three entrypoint rows.
 /// </summary>
 [System.Serializable]
 public class BulleyesDAO : GenericDAO

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Only the gacha fields are stored here; the shown code does not read them.
+/// Price and free timer of the gacha; GachaDAO reads only the first row.
 /// </summary>
 [System.Serializable]
 public class GachaParametersBO
