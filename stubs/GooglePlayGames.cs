@@ -24,19 +24,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public class SavedGameMetadataUpdate
     {
-        public string description;
         public TimeSpan playedTime;
 
         public class Builder
         {
-            private string description;
             private TimeSpan playedTime;
 
-            public Builder WithUpdatedDescription(string description)
-            {
-                this.description = description;
-                return this;
-            }
+            public Builder WithUpdatedDescription(string description) { return this; }
 
             public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
             {
@@ -44,7 +38,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 return this;
             }
 
-            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { description = description, playedTime = playedTime }; }
+            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { playedTime = playedTime }; }
         }
     }
 
